@@ -1,0 +1,35 @@
+// The host's part, in short: creates the add-on as the host does and offers each of its jobs from
+// the command line.
+using System;
+using RemoteDesktopManager.AddOn;
+using RemoteDesktopManager.AddOn.SecureFXAddOn;
+
+namespace Example
+{
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            string command = args.Length > 0 ? args[0] : string.Empty;
+            SecureFXAddOn addOn = new SecureFXAddOn();
+
+            switch (command)
+            {
+                case "info":
+                    Console.WriteLine("Name: " + addOn.Name);
+                    Console.WriteLine("Id: " + addOn.AddOnID);
+                    Console.WriteLine("Description: " + addOn.AddOnDescription);
+                    Console.WriteLine("Version: " + addOn.AddOnVersion);
+                    Console.WriteLine("Category: " + addOn.ConnectionCategory);
+                    Console.WriteLine("Pre-connect: " + addOn.SupportPreConnect);
+                    Console.WriteLine("Small image: " + addOn.SmallImage.Width + "x" + addOn.SmallImage.Height);
+                    Console.WriteLine("Large image: " + addOn.LargeImage.Width + "x" + addOn.LargeImage.Height);
+                    Console.WriteLine("Installation path: " + AddOnServices.GetInstallationPath(addOn.Name));
+                    return 0;
+                default:
+                    Console.Error.WriteLine("usage: Example.exe info");
+                    return 2;
+            }
+        }
+    }
+}
