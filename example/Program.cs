@@ -53,8 +53,11 @@ namespace Example
                         Console.WriteLine("No opened connections.");
                     }
                     return 0;
+                case "host":
+                    Console.WriteLine(addOn.GetHost(File.ReadAllText(args[1])) ?? "No host name.");
+                    return 0;
                 default:
-                    Console.Error.WriteLine("usage: Example.exe info | connect ENTRY.xml [FOLDER] | opened");
+                    Console.Error.WriteLine("usage: Example.exe info | connect ENTRY.xml [FOLDER] | opened | host ENTRY.xml");
                     return 2;
             }
         }
