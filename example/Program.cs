@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
 using RemoteDesktopManager.AddOn;
 using RemoteDesktopManager.AddOn.SecureFXAddOn;
 
@@ -10,6 +11,7 @@ namespace Example
 {
     internal static class Program
     {
+        [STAThread]
         private static int Main(string[] args)
         {
             string command = args.Length > 0 ? args[0] : string.Empty;
@@ -56,10 +58,52 @@ namespace Example
                 case "host":
                     Console.WriteLine(addOn.GetHost(File.ReadAllText(args[1])) ?? "No host name.");
                     return 0;
+                case "edit":
+                    return Edit(addOn.CreateEditor(), args[1]);
                 default:
-                    Console.Error.WriteLine("usage: Example.exe info | connect ENTRY.xml [FOLDER] | opened | host ENTRY.xml");
+                    Console.Error.WriteLine("usage: Example.exe info | connect ENTRY.xml [FOLDER] | opened | host ENTRY.xml | edit ENTRY.xml");
                     return 2;
             }
+        }
+
+        /// <summary>
+        /// The host's entry dialog: the add-on's editor with OK and Cancel; OK saves only what the
+        /// editor accepts.
+        /// </summary>
+        private static int Edit(ISessionEditorUserControl editor, string path)
+        {
+            Control control = (Control)editor;
+            Button butOK = new Button { Text = "OK", Dock = DockStyle.Right };
+            Button butCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            Panel panButtons = new Panel { Dock = DockStyle.Bottom, Height = 30, Padding = new Padding(4) };
+            Form form = new Form { Text = "Session entry", ClientSize = new System.Drawing.Size(control.Width, control.Height + 30), CancelButton = butCancel };
+
+            if (File.Exists(path))
+            {
+                editor.LoadInControls(File.ReadAllText(path), SessionAddOnEditMode.Edit);
+            }
+            else
+            {
+                editor.LoadInControls(null, SessionAddOnEditMode.Add);
+            }
+
+            butOK.Click += delegate
+            {
+                if (editor.CanSaveFromControls())
+                {
+                    File.WriteAllText(path, editor.SaveFromControls());
+                    Console.WriteLine("Saved " + editor.DefaultName);
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+
+            control.Dock = DockStyle.Fill;
+            panButtons.Controls.Add(butOK);
+            panButtons.Controls.Add(butCancel);
+            form.Controls.Add(control);
+            form.Controls.Add(panButtons);
+
+            return form.ShowDialog() == DialogResult.OK ? 0 : 1;
         }
     }
 }
