@@ -4,14 +4,13 @@ using Microsoft.Win32;
 using RemoteDesktopManager.AddOn.SecureFXAddOn;
 using Xunit;
 
-namespace SecureFXAddOn.Tests
+namespace SecureFXTests
 {
     public class GetHostTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
-        private readonly RemoteDesktopManager.AddOn.SecureFXAddOn.SecureFXAddOn addOn =
-            new RemoteDesktopManager.AddOn.SecureFXAddOn.SecureFXAddOn();
+        private readonly SecureFXAddOn addOn = new SecureFXAddOn();
 
         public GetHostTests()
         {

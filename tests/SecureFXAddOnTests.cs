@@ -10,7 +10,7 @@ using Xunit;
 // The host's services are static, and Windows Forms wants one thread at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace SecureFXAddOn.Tests
+namespace SecureFXTests
 {
     public class SecureFXAddOnTests : IDisposable
     {
@@ -18,8 +18,7 @@ namespace SecureFXAddOn.Tests
         private static readonly string ClientFolder = Path.GetFullPath(
             Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/bin/client"));
 
-        private readonly RemoteDesktopManager.AddOn.SecureFXAddOn.SecureFXAddOn addOn =
-            new RemoteDesktopManager.AddOn.SecureFXAddOn.SecureFXAddOn();
+        private readonly SecureFXAddOn addOn = new SecureFXAddOn();
 
         private readonly List<Process> started = new List<Process>();
 

@@ -6,7 +6,7 @@ using RemoteDesktopManager.AddOn;
 using RemoteDesktopManager.AddOn.SecureFXAddOn;
 using Xunit;
 
-namespace SecureFXAddOn.Tests
+namespace SecureFXTests
 {
     /// <summary>
     /// Drives the editor from CreateEditor() in a shown window, as the host's entry dialog holds it.
@@ -14,8 +14,7 @@ namespace SecureFXAddOn.Tests
     public class SecureFXEditorTests : IDisposable
     {
         private readonly Form form = new Form();
-        private readonly ISessionEditorUserControl editor =
-            new RemoteDesktopManager.AddOn.SecureFXAddOn.SecureFXAddOn().CreateEditor();
+        private readonly ISessionEditorUserControl editor = new SecureFXAddOn().CreateEditor();
 
         public SecureFXEditorTests()
         {
