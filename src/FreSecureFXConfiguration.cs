@@ -74,17 +74,17 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
         /// </summary>
         public void InitializeSessionDataGridView(DataGridView dataGridView)
         {
-            DataGridViewTextBoxColumn removeSessionName = new DataGridViewTextBoxColumn();
+            DataGridViewTextBoxColumn sessionNameColumn = new DataGridViewTextBoxColumn();
 
-            removeSessionName.Name = "SessionName";
-            removeSessionName.HeaderText = Resources.ChooseSessionName;
-            removeSessionName.DataPropertyName = "SessionName";
+            sessionNameColumn.Name = "SessionName";
+            sessionNameColumn.HeaderText = Resources.ChooseSessionName;
+            sessionNameColumn.DataPropertyName = "SessionName";
             // The wide column lets long nested session paths show without truncation.
-            removeSessionName.Width = 2000;
+            sessionNameColumn.Width = 2000;
 
             dataGridView.AutoGenerateColumns = false;
             dataGridView.Columns.Clear();
-            dataGridView.Columns.Add(removeSessionName);
+            dataGridView.Columns.Add(sessionNameColumn);
             dataGridView.MultiSelect = false;
         }
 
@@ -215,14 +215,14 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
 
             dtSessions.Columns.Add(new DataColumn("SessionName"));
 
-            IEnumerable<string> sessionID = GetSessionFiles(directory);
+            IEnumerable<string> sessionNames = GetSessionFiles(directory);
 
-            if (sessionID == null)
+            if (sessionNames == null)
             {
                 return null;
             }
 
-            foreach (string s in sessionID)
+            foreach (string s in sessionNames)
             {
                 if (!String.IsNullOrEmpty(s))
                 {
@@ -245,9 +245,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
                     return null;
                 }
 
-                string session = frmSelectSession.CurrentRow["SessionName"].ToString();
-
-                return session;
+                return frmSelectSession.CurrentRow["SessionName"].ToString();
             }
         }
 
@@ -292,7 +290,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
         /// Also wired to the shared radio's Click and the folder box's Leave, so any of these
         /// clears the session name.
         /// </summary>
-        private void rbLocalSession_CheckedChanged(object sender, EventArgs e)
+        private void rbLocalSession_Click(object sender, EventArgs e)
         {
             txtSessionName.Text = String.Empty;
             SetControlStates();
@@ -347,7 +345,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             this.txtSharedSessionsDirectory.Name = "txtSharedSessionsDirectory";
             this.txtSharedSessionsDirectory.Size = new System.Drawing.Size(374, 20);
             this.txtSharedSessionsDirectory.TabIndex = 10;
-            this.txtSharedSessionsDirectory.Leave += new System.EventHandler(this.rbLocalSession_CheckedChanged);
+            this.txtSharedSessionsDirectory.Leave += new System.EventHandler(this.rbLocalSession_Click);
             // 
             // lblSharedConfigFolder
             // 
@@ -368,7 +366,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             this.rbSharedSession.TabStop = true;
             this.rbSharedSession.Text = "Shared Session";
             this.rbSharedSession.UseVisualStyleBackColor = true;
-            this.rbSharedSession.Click += new System.EventHandler(this.rbLocalSession_CheckedChanged);
+            this.rbSharedSession.Click += new System.EventHandler(this.rbLocalSession_Click);
             // 
             // rbLocalSession
             // 
@@ -380,7 +378,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             this.rbLocalSession.TabStop = true;
             this.rbLocalSession.Text = "Local Session";
             this.rbLocalSession.UseVisualStyleBackColor = true;
-            this.rbLocalSession.Click += new System.EventHandler(this.rbLocalSession_CheckedChanged);
+            this.rbLocalSession.Click += new System.EventHandler(this.rbLocalSession_Click);
             // 
             // lblSession
             // 
