@@ -30,16 +30,16 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
         {
             this.tabControl = new System.Windows.Forms.TabControl();
             this.tpGeneral = new System.Windows.Forms.TabPage();
-            this.groupBoxA = new System.Windows.Forms.GroupBox();
+            this.groupBox = new System.Windows.Forms.GroupBox();
             this.txtOtherParameter = new System.Windows.Forms.TextBox();
             this.lblOtherParameters = new System.Windows.Forms.Label();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.pictureBox = new System.Windows.Forms.PictureBox();
             this.chkNewTab = new System.Windows.Forms.CheckBox();
             this.freSecureFxConfiguration = new RemoteDesktopManager.AddOn.SecureFXAddOn.FreSecureFXConfiguration();
             this.tabControl.SuspendLayout();
             this.tpGeneral.SuspendLayout();
-            this.groupBoxA.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            this.groupBox.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
             this.SuspendLayout();
             // 
             // tabControl
@@ -54,7 +54,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             // 
             // tpGeneral
             // 
-            this.tpGeneral.Controls.Add(this.groupBoxA);
+            this.tpGeneral.Controls.Add(this.groupBox);
             this.tpGeneral.Location = new System.Drawing.Point(4, 22);
             this.tpGeneral.Name = "tpGeneral";
             this.tpGeneral.Padding = new System.Windows.Forms.Padding(3);
@@ -63,19 +63,19 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             this.tpGeneral.Text = "General";
             this.tpGeneral.UseVisualStyleBackColor = true;
             // 
-            // groupBoxA
+            // groupBox
             // 
-            this.groupBoxA.Controls.Add(this.chkNewTab);
-            this.groupBoxA.Controls.Add(this.txtOtherParameter);
-            this.groupBoxA.Controls.Add(this.lblOtherParameters);
-            this.groupBoxA.Controls.Add(this.pictureBoxA);
-            this.groupBoxA.Controls.Add(this.freSecureFxConfiguration);
-            this.groupBoxA.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBoxA.Location = new System.Drawing.Point(3, 3);
-            this.groupBoxA.Name = "groupBoxA";
-            this.groupBoxA.Size = new System.Drawing.Size(479, 303);
-            this.groupBoxA.TabIndex = 0;
-            this.groupBoxA.TabStop = false;
+            this.groupBox.Controls.Add(this.chkNewTab);
+            this.groupBox.Controls.Add(this.txtOtherParameter);
+            this.groupBox.Controls.Add(this.lblOtherParameters);
+            this.groupBox.Controls.Add(this.pictureBox);
+            this.groupBox.Controls.Add(this.freSecureFxConfiguration);
+            this.groupBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox.Location = new System.Drawing.Point(3, 3);
+            this.groupBox.Name = "groupBox";
+            this.groupBox.Size = new System.Drawing.Size(479, 303);
+            this.groupBox.TabIndex = 0;
+            this.groupBox.TabStop = false;
             // 
             // txtOtherParameter
             // 
@@ -96,14 +96,14 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             this.lblOtherParameters.TabIndex = 18;
             this.lblOtherParameters.Text = "Other parameters";
             // 
-            // pictureBoxA
+            // pictureBox
             // 
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(17, 20);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.pictureBox.BackColor = System.Drawing.Color.Transparent;
+            this.pictureBox.Location = new System.Drawing.Point(17, 20);
+            this.pictureBox.Name = "pictureBox";
+            this.pictureBox.Size = new System.Drawing.Size(32, 32);
+            this.pictureBox.TabIndex = 14;
+            this.pictureBox.TabStop = false;
             // 
             // chkNewTab
             // 
@@ -134,9 +134,9 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             this.Size = new System.Drawing.Size(493, 335);
             this.tabControl.ResumeLayout(false);
             this.tpGeneral.ResumeLayout(false);
-            this.groupBoxA.ResumeLayout(false);
-            this.groupBoxA.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            this.groupBox.ResumeLayout(false);
+            this.groupBox.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -145,8 +145,8 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
 
         private System.Windows.Forms.TabControl tabControl;
         private System.Windows.Forms.TabPage tpGeneral;
-        private System.Windows.Forms.GroupBox groupBoxA;
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.GroupBox groupBox;
+        private System.Windows.Forms.PictureBox pictureBox;
         private System.Windows.Forms.TextBox txtOtherParameter;
         private System.Windows.Forms.Label lblOtherParameters;
         private FreSecureFXConfiguration freSecureFxConfiguration;

@@ -13,7 +13,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
         public SecureFXEditor()
         {
             InitializeComponent();
-            pictureBoxA.Image = Resources.SecureFXLarge;
+            pictureBox.Image = Resources.SecureFXLarge;
         }
 
         public string DefaultName
