@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -89,7 +88,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
 
         public override string Name
         {
-            get { return APPLICATION_NAME; ; }
+            get { return APPLICATION_NAME; }
         }
 
         public override Image SmallImage
@@ -152,7 +151,6 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
                 return null;
             }
 
-            string installationPath;
             SecureFXConfiguration configuration = SecureFXConfiguration.FromXml(parameters);
             // Switches are written with a "/" prefix, e.g. "/T /F "C:\Cfg" /S "Prod\web01"".
             ProcessArgumentBuilder arguments = new ProcessArgumentBuilder("/");
@@ -171,11 +169,11 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
             // The session switch is always passed, even when the name is empty.
             arguments.AddSwitchAndValue("S", ProcessArgumentBuilder.QuoteString(configuration.SessionName));
 
-            installationPath = AddOnServices.GetInstallationPath(APPLICATION_NAME);
+            string installationPath = AddOnServices.GetInstallationPath(APPLICATION_NAME);
 
-            installationPath = Path.Combine(installationPath, APPLICATION_EXECUTABLE);
+            string executablePath = Path.Combine(installationPath, APPLICATION_EXECUTABLE);
 
-            if (!File.Exists(installationPath))
+            if (!File.Exists(executablePath))
             {
                 AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindExecutable);
                 return null;
@@ -183,7 +181,7 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
 
             // Extra parameters are appended unquoted after the built switches, so the user
             // controls their exact syntax.
-            return Process.Start(installationPath, arguments + " " + configuration.OtherParameters);
+            return Process.Start(executablePath, arguments + " " + configuration.OtherParameters);
         }
 
         public override ISessionEditorUserControl CreateEditor()
@@ -213,48 +211,40 @@ namespace RemoteDesktopManager.AddOn.SecureFXAddOn
         /// </summary>
         public override Process[] GetOpenedConnections()
         {
-            List<Process> processes = new List<Process>();
-            Process[] found = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(APPLICATION_EXECUTABLE));
-
-            if (found.Length > 0)
-            {
-                processes.AddRange(found);
-            }
-
-            return processes.ToArray();
+            return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(APPLICATION_EXECUTABLE));
         }
 
-        private static string GetHostName(string profilePath, string profileName)
+        private static string GetHostName(string folder, string sessionName)
         {
-            if (String.IsNullOrEmpty(profilePath))
+            if (String.IsNullOrEmpty(folder))
             {
                 return null;
             }
 
-            if (String.IsNullOrEmpty(profileName))
+            if (String.IsNullOrEmpty(sessionName))
             {
                 return null;
             }
 
-            profilePath = Path.Combine(profilePath, "Sessions");
+            folder = Path.Combine(folder, "Sessions");
 
-            if (!Directory.Exists(profilePath))
+            if (!Directory.Exists(folder))
             {
                 return null;
             }
 
             // The session name may contain subfolders, e.g. "Prod\web01" resolves to
             // "Sessions\Prod\web01.ini".
-            string tmp = Path.Combine(profilePath, profileName + ".ini");
+            string sessionFile = Path.Combine(folder, sessionName + ".ini");
 
-            if (!File.Exists(tmp))
+            if (!File.Exists(sessionFile))
             {
                 return null;
             }
 
-            string[] all = File.ReadAllLines(tmp);
+            string[] lines = File.ReadAllLines(sessionFile);
 
-            foreach (string line in all)
+            foreach (string line in lines)
             {
                 // Matches a string-typed entry whose key is the quoted hostname,
                 // case-insensitively; the first such line wins.
